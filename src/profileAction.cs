@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace eDocPluginPdfSecurity
+{
+    public enum profileAction
+    {
+        newProfile,
+        copyProfile,
+        renameProfile
+    };
+}
