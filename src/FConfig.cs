@@ -332,7 +332,7 @@ namespace eDocPluginPdfSecurity
 				XMLProfile profile	= new XMLProfile();
 				profile.Name		= s.ProfileName;
 				File.Copy(fileSource, profile.GetXmlPath(false));
-				profile.GetXMLContent();
+				profile.LoadXml();
 				MyUtils.xmlFiles.currentProfile = profile;
 				MyUtils.xmlFiles.SaveReg();
 				cbProfiles.SelectedIndex = cbProfiles.Items.Add(profile);
