@@ -263,7 +263,8 @@ namespace eDocPluginPdfSecurity
 		private void cbProfiles_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			if (!fromLoad) SaveDirty();
-			if ( MyUtils.xmlFiles.currentProfile != null )
+			// Removing the selected item (rename, delete) can raise this with nothing selected.
+			if ( MyUtils.xmlFiles.currentProfile != null && cbProfiles.SelectedItem != null )
 			{
 				XMLProfile profile = (XMLProfile)cbProfiles.SelectedItem;
 				// Names are compared without regard to case. Values are reloaded from the profile
