@@ -736,11 +736,23 @@ namespace eDocPluginPdfSecurity
 		[DllImport("user32.dll")]
 		static extern IntPtr GetForegroundWindow();
 
+		/// <summary>
+		/// Mono's MessageBox takes as owner only a window of this program; a control without a
+		/// form stands in for any other, and the message box then has no owner.
+		/// </summary>
+		static Control noOwner;
+
 		public IntPtr Handle
 		{
 			get 
 			{
-				return GetForegroundWindow();
+				IntPtr handle = GetForegroundWindow();
+				if (Type.GetType("Mono.Runtime") != null && Control.FromHandle(handle) == null)
+				{
+					if (noOwner == null) noOwner = new Control();
+					return noOwner.Handle;
+				}
+				return handle;
 			}
 		}
 	}

@@ -22,6 +22,7 @@ namespace eDocPluginPdfSecurity.Tests
 		public const string PdfDriver = "eDocPrintPro";
 		public readonly string Root = Path.Combine(Path.GetTempPath(), "edocport-" + Guid.NewGuid().ToString("N"));
 		private readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+		private static readonly System.Collections.Generic.List<Timer> timers = new System.Collections.Generic.List<Timer>();
 
 		public PrinterHome()
 		{
@@ -107,6 +108,7 @@ namespace eDocPluginPdfSecurity.Tests
 				act(form);
 			};
 			timer.Start();
+			timers.Add(timer);
 		}
 
 		public static T Find<T>(Control parent, string name) where T : Control
@@ -116,6 +118,10 @@ namespace eDocPluginPdfSecurity.Tests
 
 		public void Dispose()
 		{
+			// A test that failed before its window showed leaves its timer: it must not act on the next test's.
+			foreach (Timer timer in timers)
+				timer.Dispose();
+			timers.Clear();
 			Environment.SetEnvironmentVariable("EDOCPORT_HOME", null);
 			foreach (string folder in Directory.GetDirectories(Root))
 				Registry.CurrentUser.DeleteSubKeyTree(MyUtils.regPath + @"\" + MyUtils.GetPrinterAltName(Path.GetFileName(folder)), false);

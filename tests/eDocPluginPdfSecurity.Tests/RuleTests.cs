@@ -192,16 +192,30 @@ namespace eDocPluginPdfSecurity.Tests
 			using (PrinterHome home = new PrinterHome())
 			{
 				string bare = home.AddPrinter("Bare");
-				string noCurrent = home.AddPrinter("No current", PrinterHome.PdfDriver, "[Office]\nPlugin=Stamp\n[Archive]\n");
-				string current = home.AddPrinter("Current", PrinterHome.PdfDriver, "CurrentChain=Archive\n[Office]\n[Archive]\n");
 
 				// UI level 2 without /force adds nothing.
 				Program.Main(new[] { "/install", "/uilevel:2" });
 				Assert.Equal(0, PrinterHome.Chains(bare).GetChainsCount());
 
-				// Without /force and /silent the chains lacking the plugin are picked in the dialog.
+				// Without /force, /silent and chains to pick, it only says so.
 				MyUtils.printerNames.Clear();
-				MyUtils.chainsWithoutPlugin = new PCList();
+				string title = null;
+				PrinterHome.WhenShown<Form>(message =>
+				{
+					title = message.Text;
+					message.Close();
+				});
+				Program.Main(new[] { "/install" });
+				Assert.Equal(Resources.pluginTitle, title);
+				Assert.Equal(0, PrinterHome.Chains(bare).GetChainsCount());
+			}
+
+			using (PrinterHome home = new PrinterHome())
+			{
+				string noCurrent = home.AddPrinter("No current", PrinterHome.PdfDriver, "[Office]\nPlugin=Stamp\n[Archive]\n");
+				string current = home.AddPrinter("Current", PrinterHome.PdfDriver, "CurrentChain=Archive\n[Office]\n[Archive]\n");
+
+				// Without /force and /silent the chains lacking the plugin are picked in the dialog.
 				PrinterHome.WhenShown<InstallEDocPlugin_Form>(dialog =>
 				{
 					DataGridView grid = PrinterHome.Find<DataGridView>(dialog, "dgvPrintersChains");
