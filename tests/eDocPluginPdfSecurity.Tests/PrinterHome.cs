@@ -93,14 +93,14 @@ namespace eDocPluginPdfSecurity.Tests
 				return document.SecurityHandler.Elements.GetInteger("/P");
 		}
 
-		/// <summary>Acts on the first form of type T once a modal loop shows it.</summary>
+		/// <summary>Acts on the last opened form of type T once a modal loop shows it.</summary>
 		public static void WhenShown<T>(Action<T> act) where T : Form
 		{
 			Timer timer = new Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
-				T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+				T form = Application.OpenForms.OfType<T>().LastOrDefault();
 				if (form == null)
 					return;
 				timer.Stop();

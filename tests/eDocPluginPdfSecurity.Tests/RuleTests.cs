@@ -128,6 +128,40 @@ namespace eDocPluginPdfSecurity.Tests
 		}
 
 		[Fact]
+		public void ProfileIsRenamedThenDeleted()
+		{
+			using (PrinterHome home = new PrinterHome())
+			{
+				string pdf = home.AddPrinter("PDF");
+				PrinterHome.OpenProfiles(pdf);
+				Profile(MyUtils.defaultProfileName).SaveXML();
+				Profile("Office").SaveXML();
+				using (RegistryKey key = Registry.CurrentUser.CreateSubKey(MyUtils.regPath + @"\" + MyUtils.argPrinterAlt))
+					key.SetValue("currentProfile", "Office");
+				bool renamed = false;
+				PrinterHome.WhenShown<FConfig>(dialog =>
+				{
+					PrinterHome.WhenShown<SaveProfile>(ask =>
+					{
+						ask.ProfileName = "Archive";
+						((Button)ask.AcceptButton).PerformClick();
+					});
+					PrinterHome.Find<Button>(dialog, "btRename").PerformClick();
+					renamed = Profile("Archive").GetXmlPath(true) != "" && Profile("Office").GetXmlPath(true) == "";
+					PrinterHome.WhenShown<Form>(question => question.DialogResult = DialogResult.Yes);
+					PrinterHome.Find<Button>(dialog, "btDelete").PerformClick();
+					((Button)dialog.AcceptButton).PerformClick();
+				});
+
+				Assert.Equal(0, Program.Main(new[] { "/config", pdf }));
+
+				Assert.True(renamed);
+				Assert.Equal("", Profile("Archive").GetXmlPath(true));
+				Assert.NotEqual("", Profile(MyUtils.defaultProfileName).GetXmlPath(true));
+			}
+		}
+
+		[Fact]
 		public void DialogOpensWhereItWasClosed()
 		{
 			using (PrinterHome home = new PrinterHome())
