@@ -68,14 +68,19 @@ namespace eDocPluginPdfSecurity
             try
             {
                 string strFile = GetXMLContent();
+                // The new file is written beside the old one first, so a failed write keeps it.
+                System.IO.File.WriteAllText(xmlPath + ".new", strFile);
                 try
                 {
                     System.IO.File.Delete(xmlPath);
                 }
                 catch (System.Exception) { }
-                System.IO.File.WriteAllText(xmlPath, strFile);
+                System.IO.File.Move(xmlPath + ".new", xmlPath);
             }
-            catch (System.Exception) { }
+            catch (System.Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(new ForeWnd(), ex.Message, Properties.Resources.pluginTitle);
+            }
         }
 
         public string GetXmlPath(bool bVerify)

@@ -79,6 +79,22 @@ namespace eDocPluginPdfSecurity.Tests
 				Assert.Equal(2, saved.PrintingAllowed);
 				using (RegistryKey key = Registry.CurrentUser.OpenSubKey(MyUtils.regPath + @"\" + MyUtils.argPrinterAlt))
 					Assert.Equal(MyUtils.defaultProfileName, key.GetValue("currentProfile"));
+
+				// A profile that can't be written, its folder gone meanwhile, is reported.
+				string title = null;
+				PrinterHome.WhenShown<FConfig>(dialog =>
+				{
+					Directory.Delete(MyUtils.profilesFolder, true);
+					PrinterHome.WhenShown<Form>(message =>
+					{
+						title = message.Text;
+						message.Close();
+					});
+					((Button)dialog.AcceptButton).PerformClick();
+				});
+				MyUtils.printerNames.Clear();
+				Program.Main(new[] { "/config", pdf });
+				Assert.Equal(Resources.pluginTitle, title);
 			}
 		}
 
