@@ -131,12 +131,14 @@ namespace eDocPluginPdfSecurity
 			List<PCItem> chains = null;
 			if (showDialog)
 			{
-				InstallEDocPlugin_Form dlg = new InstallEDocPlugin_Form();
-				// A cancelled dialog adds nothing. chainsToAdd is only filled by the dialog's Add
-				// button.
-				if (dlg.ShowDialog() != DialogResult.OK)
+				using (InstallEDocPlugin_Form dlg = new InstallEDocPlugin_Form())
 				{
-					return;
+					// A cancelled dialog adds nothing. chainsToAdd is only filled by the dialog's Add
+					// button.
+					if (dlg.ShowDialog() != DialogResult.OK)
+					{
+						return;
+					}
 				}
 			
 				chains = MyUtils.chainsToAdd.List;
@@ -162,9 +164,9 @@ namespace eDocPluginPdfSecurity
 			{
 				if (MyUtils.ePort != null)
 				{
-					bool turnOnPluginEnabled = false;
 					foreach (string prn in MyUtils.printerNames)
                     {
+						bool turnOnPluginEnabled = false;
 						ChainsManager cm = MyUtils.ePort.GetChainsManager(prn);
 						if (cm != null)
 						{

@@ -37,7 +37,7 @@ namespace eDocPluginPdfSecurity
 		/// <summary>
 		/// GetSafeProfilePathName strips these characters from profile names.
 		/// </summary>
-		public static char[] invalidProfileChars = Path.GetInvalidPathChars();
+		public static char[] invalidProfileChars = Path.GetInvalidFileNameChars();
 		public static string argPrinter = "";
 		public static string argPrinterAlt = "";
 
@@ -282,28 +282,33 @@ namespace eDocPluginPdfSecurity
 			// them counts.
 			try
 			{
-				ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-
-				if (searcher != null)
+				using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(query))
 				{
-					ManagementObjectCollection coll = searcher.Get();
-
-					if (coll != null)
+					if (searcher != null)
 					{
-						// if we got a collection, walk the collection
-						// there will be one ManagementObject per matching printer
-						foreach (ManagementObject printer in coll)
+						using (ManagementObjectCollection coll = searcher.Get())
 						{
-							// walk the properties for the current printer
-							foreach (PropertyData pd in printer.Properties)
+							if (coll != null)
 							{
-								// if the current property is the DriverName
-								if (pd.Name == "DriverName")
+								// if we got a collection, walk the collection
+								// there will be one ManagementObject per matching printer
+								foreach (ManagementObject printer in coll)
 								{
-									// check the value of the DriverName property
-									if (pd.Value.ToString() == "eDocPrintPro")
+									using (printer)
 									{
-										return true;
+										// walk the properties for the current printer
+										foreach (PropertyData pd in printer.Properties)
+										{
+											// if the current property is the DriverName
+											if (pd.Name == "DriverName")
+											{
+												// check the value of the DriverName property
+												if (pd.Value.ToString() == "eDocPrintPro")
+												{
+													return true;
+												}
+											}
+										}
 									}
 								}
 							}
@@ -362,7 +367,8 @@ namespace eDocPluginPdfSecurity
 			catch (Exception)
 			{
 			}
-			// Returns "" when Port can't be created or the printer has no layout page.
+			// Returns "" when Port can't be created, the printer has no layout page or its
+			// folders can't be made.
 			if (ePort == null)
 			{
 				MessageBox.Show(new ForeWnd(), Resources.InvalidEDocDriver, Resources.pluginTitle);
@@ -398,8 +404,10 @@ namespace eDocPluginPdfSecurity
 					Directory.CreateDirectory(path);
 				}				
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show(new ForeWnd(), ex.Message, Resources.pluginTitle);
+				path = "";
 			}
 			return path;
 		}
@@ -416,8 +424,8 @@ namespace eDocPluginPdfSecurity
 			string safeProfilePath = profileName;
 			foreach (char ch in invalidProfileChars)
 			{
-				// Invalid path characters are removed, not replaced. Example: "<Default>" gives
-				// "Default". Characters valid in paths but not in file names stay.
+				// Invalid file-name characters are removed, not replaced. Example: "<Default>" gives
+				// "Default", and "a/b" gives "ab", so the file stays in the profiles folder.
 				safeProfilePath = safeProfilePath.Replace(ch.ToString(), "");
 			}
 			return safeProfilePath;

@@ -500,7 +500,7 @@ namespace eDocPluginPdfSecurity
 
                 p.LoadXml();
 
-                if (profileName.ToLower() == name.ToLower())
+                if (MyUtils.GetSafeProfilePathName(profileName).ToLower() == name.ToLower())
                 {
                     currentProfile = p;
                 }

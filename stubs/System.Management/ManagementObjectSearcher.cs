@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 
 namespace System.Management
 {
-	public class ManagementObjectSearcher
+	public class ManagementObjectSearcher : ComponentModel.Component
 	{
 		private readonly string query;
 
@@ -83,7 +83,7 @@ namespace System.Management
 		}
 	}
 
-	public class ManagementObjectCollection : IEnumerable
+	public class ManagementObjectCollection : IEnumerable, IDisposable
 	{
 		private readonly List<ManagementObject> objects = new List<ManagementObject>();
 
@@ -96,9 +96,13 @@ namespace System.Management
 		{
 			return objects.GetEnumerator();
 		}
+
+		public void Dispose()
+		{
+		}
 	}
 
-	public class ManagementObject
+	public class ManagementObject : ComponentModel.Component
 	{
 		public List<PropertyData> Properties { get; } = new List<PropertyData>();
 	}
