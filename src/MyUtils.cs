@@ -78,8 +78,7 @@ namespace eDocPluginPdfSecurity
 		/// <returns></returns>
 		public static string GetGalviVel()
 		{
-			string path = "";
-			path = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
+			string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
 			// The trailing backslash is trimmed so the appended folder has exactly one separator.
 			path = path.TrimEnd('\\');
 			path += @"\MAYComputer";
@@ -224,7 +223,7 @@ namespace eDocPluginPdfSecurity
 						for (int i = 0; i < cm.GetChainsCount(); i++)
 						{
 							// Assume this chain does not have plugin.
-							bool hasPlugin = true;
+							bool withoutPlugin = true;
 							string chainName = cm.GetChainName((short)i);
 							for (short j = 0; j < cm.GetChainPluginsCount(chainName); j++)
 							{
@@ -232,10 +231,10 @@ namespace eDocPluginPdfSecurity
 								// Plugin names are compared case-insensitively.
 								if (pluginName.ToLower() == Resources.PluginName.ToLower())
 								{
-									hasPlugin = false;
+									withoutPlugin = false;
 								}
 							}
-							if (hasPlugin)
+							if (withoutPlugin)
 							{
 								chainsWithoutPlugin.Add(prnName, chainName);
 							}
@@ -333,15 +332,15 @@ namespace eDocPluginPdfSecurity
 		public static string GetPrinterAltName(string printerName)
 		{
 			string prnName = printerName;
-			char[] invalidPathChars = Path.GetInvalidFileNameChars();
+			char[] invalidFileNameChars = Path.GetInvalidFileNameChars();
 
 			// if any of those chars are embedded in our path, must squeeze out the chars
-			int indexBadChar = printerName.LastIndexOfAny(invalidPathChars);
+			int indexBadChar = printerName.LastIndexOfAny(invalidFileNameChars);
 			// Every invalid file-name character becomes '_'. Example: "Office\Laser" gives
 			// "Office_Laser".
 			if (indexBadChar >= 0)
 			{
-				foreach (char ch in invalidPathChars)
+				foreach (char ch in invalidFileNameChars)
 				{
 					prnName = prnName.Replace(ch, '_');
 				}
