@@ -10,7 +10,7 @@ using Xunit;
 namespace eDocPluginPdfSecurity.Tests
 {
 	/// <summary>
-	/// The rules and branches that the jobs rest on.
+	/// The rules and branches that Program's modes rest on.
 	/// </summary>
 	public class RuleTests
 	{

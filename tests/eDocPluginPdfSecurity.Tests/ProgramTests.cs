@@ -12,9 +12,9 @@ using Xunit;
 namespace eDocPluginPdfSecurity.Tests
 {
 	/// <summary>
-	/// One test a job, run from Program.Main as the printer or a setup starts it.
+	/// Program.Main's modes, run as the printer or a setup starts them.
 	/// </summary>
-	public class JobTests
+	public class ProgramTests
 	{
 		[Fact]
 		public void InstallPutsThePluginIntoANewCurrentChain()
